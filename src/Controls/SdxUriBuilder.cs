@@ -215,10 +215,11 @@ namespace Obrabex.Sdx.Controls
             set
 			{
 				// Writes the fields directly, so no scheme check or path escaping runs. Value must
-				// not be null.
+				// not be null. The path and the query are kept apart, as SetFieldsFromUri does.
 				_schema   = value.Scheme;
 				_port     = value.Port;
-				_path     = value.PathAndQuery;
+				_path     = value.AbsolutePath;
+				_query    = value.Query.Replace("?", string.Empty);
 				_hostName = value.Host;
 				_changed  = true;
 				if (this.URIChanged != null)
