@@ -47,6 +47,13 @@ namespace Obrabex.Sdx.Controls
 			}
 		}		
 		
+		/// <summary>
+		/// The columns that hold a cell.
+		/// </summary>
+		internal IEnumerable<int> Columns {
+			get { return _cells.Keys; }
+		}
+
 		public IEnumerator<BaseCell> GetEnumerator() {
 			return _cells.Values.GetEnumerator();
 		}

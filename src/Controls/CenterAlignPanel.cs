@@ -112,9 +112,9 @@ namespace Obrabex.Sdx.Controls
                 if (ctrl.AutoSize)
                     ctrl.Size = ctrl.GetPreferredSize(Size.Empty);
 
-                // Hidden controls are counted here too but skipped when placed, so they shift the
-                // visible group to the left of true centre.
-                size.Width += ctrl.Width + ctrl.Margin.Size.Width;
+                // Only visible controls are counted, as only they are placed below.
+                if (ctrl.Visible)
+                    size.Width += ctrl.Width + ctrl.Margin.Size.Width;
             }
 
 

@@ -231,8 +231,8 @@ namespace Obrabex.Sdx.Controls
             }
 
             MethodInvoker opacityDele2 = null;
-            // This fades back in over about 220 ms. Rounding may end the loop just below 1.0,
-            // leaving the text slightly transparent.
+            // This fades back in over about 220 ms. Each step is rounded to a tenth, so the last
+            // one is fully opaque.
             for (double i = 0.0; i <= 1.0; i += 0.1)
             {
                 if (!_disposed)
@@ -245,7 +245,7 @@ namespace Obrabex.Sdx.Controls
                         }
 
                         if (opacityDele2 == null)
-                            opacityDele2 = () => TextOpacity = i; 
+                            opacityDele2 = () => TextOpacity = Math.Round(i, 1);
                                 
                         Invoke(opacityDele2);
                     }

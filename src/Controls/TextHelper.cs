@@ -108,7 +108,7 @@ namespace Obrabex.Sdx.Controls
             return StringAlignment.Near;
         }
 
-        private static TextFormatFlags TranslateAlignmentForGDI(ContentAlignment align)
+        internal static TextFormatFlags TranslateAlignmentForGDI(ContentAlignment align)
         {
             if ((align & ANYBOTTOM) != 0)
             {
@@ -121,7 +121,7 @@ namespace Obrabex.Sdx.Controls
             return TextFormatFlags.Default;
         }
 
-        private static TextFormatFlags TranslateLineAlignmentForGDI(ContentAlignment align)
+        internal static TextFormatFlags TranslateLineAlignmentForGDI(ContentAlignment align)
         {
             if ((align & ANYRIGHT) != 0)
             {
