@@ -45,9 +45,10 @@ namespace Obrabex.Sdx.Controls
                 // SelectActiveFrame changes the source image's current frame, so the loop leaves
                 // gifImage on its last frame and the caller's image is altered.
                 gifImage.SelectActiveFrame(dimension, i);
-                // Each frame is cloned after selecting it, so every entry holds that frame's
-                // pixels rather than another reference to the same changing image.
-                ta.Frames.Images.Add((Image)gifImage.Clone());
+                // Each frame is copied after selecting it, so every entry holds that frame's
+                // pixels rather than another reference to the same changing image (under Mono a
+                // Clone starts again at the first frame).
+                ta.Frames.Images.Add(new Bitmap(gifImage));
             }
             return ta;
         }
