@@ -9,7 +9,7 @@ namespace Obrabex.Sdx.Controls.SharedUI
 	/// Provides a Login control that does not use modal Dialogbox. The host window should handle the logic for login panel visibility. 
     /// When the host window initializes it can attach to the sign-in button to get userid and password of the signin attempt.   
     /// </summary>
-    internal class LoginFormDetails : UserControl
+    public class LoginFormDetails : UserControl
     {
 		/// <summary>
 		/// Constructor
@@ -213,9 +213,7 @@ namespace Obrabex.Sdx.Controls.SharedUI
         {
             FormsHelper.Invoke(this, () =>
                 {
-                    // This tests the raw Username text, so a user ID made only of spaces still
-                    // enables the button even though User would return an empty string.
-                    if (!String.IsNullOrEmpty(InputPassword.Text) && !String.IsNullOrEmpty(Username.Text))
+                    if (!String.IsNullOrEmpty(InputPassword.Text) && !String.IsNullOrEmpty(User))
                     {
                         buttonSignin.Enabled = true;
                     }
