@@ -220,7 +220,7 @@ namespace Obrabex.Sdx.ControlsLibrary
         
             var message = string.Format("\"{0}\" has multiple email addresses please select which one you want to use", contact);
 
-            var explainableDialog = new TaskDialog
+            var explainableDialog = new TaskDialog.TaskDialog
             {
                 MainIcon = TaskDialogIcon.Information,
                 RadioButtons = buttons.ToArray(),
@@ -241,7 +241,7 @@ namespace Obrabex.Sdx.ControlsLibrary
             if (dialog.TaskDialogResult == 1)
             {
                 var index = dialog.TaskDialogRadioButtonResult - 100;
-                if (index < 0 || index > contact.Adresses.Count)
+                if (index < 0 || index >= contact.Adresses.Count)
                     throw new InvalidOperationException("Address selection out of bounds");
 
                 return new RecipientInfo()
