@@ -77,7 +77,7 @@ namespace Obrabex.Sdx.Client.Tray
                 lock (Lock)
                 {
                     _login += value;
-                    if (_watcher == null)
+                    if (_watcher == null || _watcher.Path != FileTrayServices.Folder)
                         Watch();
                 }
             }
@@ -100,6 +100,8 @@ namespace Obrabex.Sdx.Client.Tray
         private static void Watch()
         {
             Directory.CreateDirectory(FileTrayServices.Folder);
+            if (_watcher != null)
+                _watcher.Dispose();
             _watcher = new FileSystemWatcher(FileTrayServices.Folder, FileTrayServices.SessionFileName);
             FileSystemEventHandler changed = (s, e) =>
             {
