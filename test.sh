@@ -4,7 +4,7 @@
 set -u
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-for p in stubs/Obrabex.Sdx.Stubs.csproj stubs/Service/PingService.csproj src/Obrabex.Sdx.Controls.csproj tests/Obrabex.Sdx.Controls.Tests.csproj; do
+for p in stubs/Obrabex.Sdx.Stubs.csproj stubs/Service/PingService.csproj src/Obrabex.Sdx.Controls.csproj examples/ContactsExample/ContactsExample.csproj tests/Obrabex.Sdx.Controls.Tests.csproj; do
   dotnet build "$p" -nologo -v q -clp:ErrorsOnly || { echo "build failed: $p"; echo "0 passed, 1 failed"; exit 1; }
 done
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

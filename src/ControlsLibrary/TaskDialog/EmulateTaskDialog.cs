@@ -37,7 +37,7 @@ namespace Obrabex.Sdx.ControlsLibrary.TaskDialog
 
             Text = taskDialog.WindowTitle ?? string.Empty;
             BackColor = Color.White;
-            ClientSize = new Size(420, 120 + 24 * (taskDialog.RadioButtons != null ? taskDialog.RadioButtons.Length : 0));
+            ClientSize = new Size(440, 150 + 30 * (taskDialog.RadioButtons != null ? taskDialog.RadioButtons.Length : 0));
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
