@@ -16,7 +16,7 @@ namespace Obrabex.Sdx.Controls
         /// <summary>
         /// Width of a column that the list has no entry for.
         /// </summary>
-        public const int DefaultColumnWidth = 100;
+        internal const int DefaultColumnWidth = 100;
 
         private readonly List<BoundColumn> _columns = new List<BoundColumn>();
         private readonly RowCollection _rows;

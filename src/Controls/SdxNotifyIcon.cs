@@ -76,14 +76,6 @@ namespace Obrabex.Sdx.Controls
             }
         }
 
-        /// <summary>
-        /// The animation being played, or null.
-        /// </summary>
-        public TrayAnimation Animation
-        {
-            get { return _animation; }
-        }
-
         private NotifyIcon TrayIcon
         {
             get

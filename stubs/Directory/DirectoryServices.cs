@@ -74,7 +74,7 @@ namespace System.DirectoryServices
         }
     }
 
-    public class DirectoryEntry : IDisposable
+    public class DirectoryEntry
     {
         public DirectoryEntry(string path)
         {
@@ -99,10 +99,6 @@ namespace System.DirectoryServices
                 return string.Join(",", name.Split('.').Select(part => "dc=" + part).ToArray());
             }
         }
-
-        public void Dispose()
-        {
-        }
     }
 
     public class SearchResult
@@ -112,11 +108,6 @@ namespace System.DirectoryServices
         internal SearchResult(DirectoryEntry entry)
         {
             _entry = entry;
-        }
-
-        public string Path
-        {
-            get { return _entry.Path; }
         }
 
         public DirectoryEntry GetDirectoryEntry()
@@ -182,7 +173,6 @@ namespace System.DirectoryServices
                     _searchRoot = new DirectoryEntry("LDAP://" + Ldif.Current.Domains[0]);
                 return _searchRoot;
             }
-            set { _searchRoot = value; }
         }
 
         public string Filter { get; set; }
@@ -414,7 +404,7 @@ namespace System.DirectoryServices
             var bytes = new List<byte>();
             for (int i = 0; i < value.Length; i++)
             {
-                if (value[i] == '\\' && i + 2 < value.Length && IsHex(value[i + 1]) && IsHex(value[i + 2]))
+                if (value[i] == '\\' && i + 2 < value.Length && Uri.IsHexDigit(value[i + 1]) && Uri.IsHexDigit(value[i + 2]))
                 {
                     bytes.Add(Convert.ToByte(value.Substring(i + 1, 2), 16));
                     i += 2;
@@ -423,11 +413,6 @@ namespace System.DirectoryServices
                     bytes.AddRange(Encoding.UTF8.GetBytes(value[i].ToString()));
             }
             return Encoding.UTF8.GetString(bytes.ToArray());
-        }
-
-        private static bool IsHex(char c)
-        {
-            return Uri.IsHexDigit(c);
         }
     }
 }
