@@ -172,7 +172,6 @@ namespace Obrabex.Sdx.Controls.Tests
                 ContactsSupport.Click(viewer, "Edit");
                 Assert.Equal("Amy Zed", book.FindContactByEmail("amy@example.com").ToString());
 
-                list.Items.Cast<ListViewItem>().First(i => i.Text == "file2").Selected = true;
                 foreach (ListViewItem item in list.Items)
                     item.Selected = item.Text == "file2";
                 ContactsSupport.WhenShown<Form>(box => ContactsSupport.Click(box, "Yes"), "Confirm Delete");

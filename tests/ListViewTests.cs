@@ -187,13 +187,11 @@ namespace Obrabex.Sdx.Controls.Tests
             using (var form = new Form())
             {
                 var cell = ShowEditCell(form, "old");
-                var other = new TextBox();
-                form.Controls.Add(other);
-
-                cell.BeforeEdit += (s, e) => e.Cancel = true;
+                bool vetoBefore = true;
+                cell.BeforeEdit += (s, e) => e.Cancel = vetoBefore;
                 cell.Edit();
                 Assert.False(cell._textBox.Visible);
-                cell = ShowEditCell(new Form(), "old");
+                vetoBefore = false;
 
                 // Escape cancels.
                 cell.Edit();
