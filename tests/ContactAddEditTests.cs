@@ -9,22 +9,16 @@ namespace Obrabex.Sdx.Controls.Tests
 {
     public class ContactAddEditTests
     {
-        internal static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
         internal static void Type(Control box, string text)
         {
             box.Text = text;
-            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(box, new object[] { new KeyEventArgs(Keys.A) });
+            Ui.Raise(box, "OnKeyUp", new KeyEventArgs(Keys.A));
         }
 
         private static ContactAddEdit Open(ContactAddEdit dialog)
         {
             dialog.Show();
-            ListViewTests.Pump();
+            Ui.Pump();
             return dialog;
         }
 
@@ -33,11 +27,11 @@ namespace Obrabex.Sdx.Controls.Tests
         {
             using (var dialog = Open(new ContactAddEdit()))
             {
-                var ok = Find<Button>(dialog, "buttonOk");
-                Type(Find<TextBox>(dialog, "textBoxFirst"), "Ann");
+                var ok = Ui.Find<Button>(dialog, "buttonOk");
+                Type(Ui.Find<TextBox>(dialog, "textBoxFirst"), "Ann");
                 Assert.True(ok.Enabled);
-                Type(Find<TextBox>(dialog, "textBoxEmail"), "ann@example.com");
-                Type(Find<TextBox>(dialog, "textBoxDisplayAs"), "Ann B");
+                Type(Ui.Find<TextBox>(dialog, "textBoxEmail"), "ann@example.com");
+                Type(Ui.Find<TextBox>(dialog, "textBoxDisplayAs"), "Ann B");
                 Assert.True(ok.Enabled);
                 ok.PerformClick();
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
@@ -54,11 +48,11 @@ namespace Obrabex.Sdx.Controls.Tests
         {
             using (var dialog = Open(new ContactAddEdit()))
             {
-                var ok = Find<Button>(dialog, "buttonOk");
-                var email = Find<TextBox>(dialog, "textBoxEmail");
+                var ok = Ui.Find<Button>(dialog, "buttonOk");
+                var email = Ui.Find<TextBox>(dialog, "textBoxEmail");
                 Type(email, "ann@example.com");
                 Assert.False(ok.Enabled);
-                Type(Find<TextBox>(dialog, "textBoxFirst"), "Ann");
+                Type(Ui.Find<TextBox>(dialog, "textBoxFirst"), "Ann");
                 Assert.True(ok.Enabled);
                 Type(email, "not an id");
                 Assert.False(ok.Enabled);
@@ -79,15 +73,15 @@ namespace Obrabex.Sdx.Controls.Tests
             contact.AddAddress(new SdxAddressEntry { EmailAddress = "three@example.com", Type = AddressType.Secondary });
             using (var dialog = Open(new ContactAddEdit(contact)))
             {
-                var slot = Find<ComboBox>(dialog, "emailType");
-                var email = Find<TextBox>(dialog, "textBoxEmail");
+                var slot = Ui.Find<ComboBox>(dialog, "emailType");
+                var email = Ui.Find<TextBox>(dialog, "textBoxEmail");
                 Assert.Equal("one@example.com", email.Text);
                 slot.SelectedIndex = 2;
                 Assert.Equal("three@example.com", email.Text);
                 slot.SelectedIndex = 1;
                 Assert.Equal("two@example.com", email.Text);
                 Type(email, "changed@example.com");
-                Find<Button>(dialog, "buttonOk").PerformClick();
+                Ui.Find<Button>(dialog, "buttonOk").PerformClick();
 
                 Assert.Equal(3, contact.AddressList.Count);
                 Assert.Equal("one@example.com", contact.PrimaryAddress.EmailAddress);
@@ -104,8 +98,8 @@ namespace Obrabex.Sdx.Controls.Tests
             contact.AddAddress(new SdxAddressEntry { EmailAddress = "other@example.com", Type = AddressType.User });
             using (var dialog = Open(new ContactAddEdit(contact)))
             {
-                var slot = Find<ComboBox>(dialog, "emailType");
-                var email = Find<TextBox>(dialog, "textBoxEmail");
+                var slot = Ui.Find<ComboBox>(dialog, "emailType");
+                var email = Ui.Find<TextBox>(dialog, "textBoxEmail");
                 Assert.Equal("main@example.com", email.Text);
                 slot.SelectedIndex = 1;
                 Assert.Equal("other@example.com", email.Text);

@@ -48,11 +48,6 @@ namespace Obrabex.Sdx.Controls.Tests
             typeof(MicrosoftContacts).GetField("_gotWhatsAvaliable", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
-        public static T Find<T>(Control parent, string name) where T : Control
-        {
-            return ContactAddEditTests.Find<T>(parent, name);
-        }
-
         /// <summary>
         /// Runs the answer on the first open form of type T once it shows, from inside the modal
         /// loop that shows it.
@@ -102,7 +97,7 @@ namespace Obrabex.Sdx.Controls.Tests
         {
             var viewer = new ContactsViewer(recipients);
             viewer.Show();
-            ListViewTests.Pump();
+            Ui.Pump();
             return viewer;
         }
     }
@@ -125,19 +120,19 @@ namespace Obrabex.Sdx.Controls.Tests
             var dir = ContactsSupport.NewTrayFolder(null);
             using (var viewer = ContactsSupport.Open(null))
             {
-                var list = ContactsSupport.Find<ListView>(viewer, "listViewObrabexContacts");
+                var list = Ui.Find<ListView>(viewer, "listViewObrabexContacts");
                 Assert.False(list.Enabled);
-                Assert.True(ContactsSupport.Find<Label>(viewer, "lblWarning").Visible);
-                Assert.False(ContactsSupport.Find<Button>(viewer, "buttonAdd").Enabled);
-                Assert.False(ContactsSupport.Find<Button>(viewer, "buttonDelete").Enabled);
-                Assert.Equal(1, ContactsSupport.Find<TabControl>(viewer, "tabControlContacts").TabPages.Count);
+                Assert.True(Ui.Find<Label>(viewer, "lblWarning").Visible);
+                Assert.False(Ui.Find<Button>(viewer, "buttonAdd").Enabled);
+                Assert.False(Ui.Find<Button>(viewer, "buttonDelete").Enabled);
+                Assert.Equal(1, Ui.Find<TabControl>(viewer, "tabControlContacts").TabPages.Count);
 
                 File.WriteAllText(Path.Combine(dir, "session.txt"), "me@example.com\n");
                 TrayServiceFactory.CreateService().AddressBook.AddContact(ContactsSupport.Contact("Ann", "Ash", "ann@example.com"));
                 ContactsSupport.WaitFor(() => list.Enabled && list.Items.Count == 1, 15);
                 Assert.True(list.Enabled);
                 Assert.Equal(new[] { "Ann Ash" }, Names(list));
-                Assert.False(ContactsSupport.Find<Label>(viewer, "lblWarning").Visible);
+                Assert.False(Ui.Find<Label>(viewer, "lblWarning").Visible);
             }
         }
 
@@ -150,13 +145,13 @@ namespace Obrabex.Sdx.Controls.Tests
             book.AddContact(ContactsSupport.Contact("file2", null, "f2@example.com"));
             using (var viewer = ContactsSupport.Open(null))
             {
-                var list = ContactsSupport.Find<ListView>(viewer, "listViewObrabexContacts");
+                var list = Ui.Find<ListView>(viewer, "listViewObrabexContacts");
                 Assert.Equal(new[] { "file2", "file10" }, Names(list));
 
                 ContactsSupport.WhenShown<ContactAddEdit>(dialog =>
                 {
-                    ContactAddEditTests.Type(ContactsSupport.Find<TextBox>(dialog, "textBoxFirst"), "Amy");
-                    ContactAddEditTests.Type(ContactsSupport.Find<TextBox>(dialog, "textBoxEmail"), "amy@example.com");
+                    ContactAddEditTests.Type(Ui.Find<TextBox>(dialog, "textBoxFirst"), "Amy");
+                    ContactAddEditTests.Type(Ui.Find<TextBox>(dialog, "textBoxEmail"), "amy@example.com");
                     ContactsSupport.Click(dialog, "OK");
                 });
                 ContactsSupport.Click(viewer, "Add");
@@ -166,7 +161,7 @@ namespace Obrabex.Sdx.Controls.Tests
                 list.Items[0].Selected = true;
                 ContactsSupport.WhenShown<ContactAddEdit>(dialog =>
                 {
-                    ContactAddEditTests.Type(ContactsSupport.Find<TextBox>(dialog, "textBoxLast"), "Zed");
+                    ContactAddEditTests.Type(Ui.Find<TextBox>(dialog, "textBoxLast"), "Zed");
                     ContactsSupport.Click(dialog, "OK");
                 });
                 ContactsSupport.Click(viewer, "Edit");
@@ -191,7 +186,7 @@ namespace Obrabex.Sdx.Controls.Tests
             using (var viewer = ContactsSupport.Open(new List<RecipientInfo> { new RecipientInfo("first@example.com", "First") }))
             {
                 Assert.False(viewer.Changed);
-                var list = ContactsSupport.Find<ListView>(viewer, "listViewObrabexContacts");
+                var list = Ui.Find<ListView>(viewer, "listViewObrabexContacts");
                 list.Items[0].Selected = true;
                 ContactsSupport.Click(viewer, "To ->");
                 ContactsSupport.Click(viewer, "To ->");
@@ -229,9 +224,9 @@ namespace Obrabex.Sdx.Controls.Tests
             TrayServiceFactory.CreateService().AddressBook.AddContact(ContactsSupport.Contact("Carl", "Cole", "carl@example.com"));
             using (var viewer = ContactsSupport.Open(null))
             {
-                var box = ContactsSupport.Find<RecipientListEntryBox>(viewer, "recipientListEntryBox");
+                var box = Ui.Find<RecipientListEntryBox>(viewer, "recipientListEntryBox");
                 box.Focus();
-                ListViewTests.Pump();
+                Ui.Pump();
                 box.SelectedText = "A";
                 Assert.Equal("A", box.Text);
                 box.SelectedText = "n";

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Obrabex.Sdx.Controls;
 using Obrabex.Sdx.Controls.Bindings;
@@ -22,17 +21,6 @@ namespace Obrabex.Sdx.Controls.Tests
         private class UpperConverter : IValueConverter
         {
             public object Convert(object value) { return value.ToString().ToUpper(); }
-        }
-
-        internal static void Pump()
-        {
-            for (int i = 0; i < 5; i++) Application.DoEvents();
-        }
-
-        internal static void KeyDown(Control control, Keys key)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(control, new object[] { new KeyEventArgs(key) });
         }
 
         [Fact]
@@ -127,7 +115,7 @@ namespace Obrabex.Sdx.Controls.Tests
                 list.Rows.Add(new Row());
                 list.Rows.Add(row);
                 form.Show();
-                Pump();
+                Ui.Pump();
 
                 foreach (var cell in new CellControlHost[] { check, combo, text, button })
                 {
@@ -154,7 +142,7 @@ namespace Obrabex.Sdx.Controls.Tests
             row.Cells.Add(0, cell);
             list.Rows.Add(row);
             form.Show();
-            Pump();
+            Ui.Pump();
             return cell;
         }
 
@@ -167,13 +155,13 @@ namespace Obrabex.Sdx.Controls.Tests
                 EditCellAfterEditEventArgs seen = null;
                 cell.AfterEdit += (s, e) => seen = e;
                 cell.Edit();
-                Pump();
+                Ui.Pump();
                 Assert.True(cell._textBox.Visible);
                 Assert.True(cell._textBox.Focused, "focused");
                 Assert.Equal(cell.Bounds.X, cell._textBox.Left);
                 cell._textBox.Text = "new";
-                KeyDown(cell._textBox, Keys.Enter);
-                Pump();
+                Ui.Raise(cell._textBox, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Ui.Pump();
                 Assert.False(cell._textBox.Visible);
                 Assert.Equal("new", cell.Text);
                 Assert.Same(cell.ParentRow, seen.Row);
@@ -195,19 +183,19 @@ namespace Obrabex.Sdx.Controls.Tests
 
                 // Escape cancels.
                 cell.Edit();
-                Pump();
+                Ui.Pump();
                 cell._textBox.Text = "typed";
-                KeyDown(cell._textBox, Keys.Escape);
-                Pump();
+                Ui.Raise(cell._textBox, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                Ui.Pump();
                 Assert.Equal("old", cell.Text);
 
                 // AfterEdit vetoes.
                 cell.AfterEdit += (s, e) => e.CancelEdit = true;
                 cell.Edit();
-                Pump();
+                Ui.Pump();
                 cell._textBox.Text = "vetoed";
-                KeyDown(cell._textBox, Keys.Enter);
-                Pump();
+                Ui.Raise(cell._textBox, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Ui.Pump();
                 Assert.Equal("old", cell.Text);
             }
         }
@@ -221,10 +209,10 @@ namespace Obrabex.Sdx.Controls.Tests
                 bool raised = false;
                 cell.AfterEdit += (s, e) => raised = true;
                 cell.Edit();
-                Pump();
+                Ui.Pump();
                 cell._textBox.Text = "";
-                KeyDown(cell._textBox, Keys.Enter);
-                Pump();
+                Ui.Raise(cell._textBox, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Ui.Pump();
                 Assert.Equal("old", cell.Text);
                 Assert.False(raised);
             }

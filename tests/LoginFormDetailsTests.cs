@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Obrabex.Common.Crypto;
 using Obrabex.Sdx.Controls.SharedUI;
@@ -10,17 +9,12 @@ namespace Obrabex.Sdx.Controls.Tests
 {
     public class LoginFormDetailsTests
     {
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
         private static LoginFormDetails Show(Form form)
         {
             var panel = new LoginFormDetails { Dock = DockStyle.Fill };
             form.Controls.Add(panel);
             form.Show();
-            ListViewTests.Pump();
+            Ui.Pump();
             return panel;
         }
 
@@ -48,10 +42,10 @@ namespace Obrabex.Sdx.Controls.Tests
                 Assert.Throws<ArgumentException>(() => new LoginEventArgs("", Secret.FromString("x")));
 
                 panel.ShowErrorMessage("Sign in failed");
-                var error = Find<RoundedPanel>(panel, "ErrorPanel");
+                var error = Ui.Find<RoundedPanel>(panel, "ErrorPanel");
                 Assert.True(error.Visible);
-                Assert.Equal("Sign in failed", Find<Label>(panel, "ErrorText").Text);
-                Assert.NotNull(Find<PictureBox>(panel, "ErrorImage").Image);
+                Assert.Equal("Sign in failed", Ui.Find<Label>(panel, "ErrorText").Text);
+                Assert.NotNull(Ui.Find<PictureBox>(panel, "ErrorImage").Image);
                 panel.ShowErrorMessage(null);
                 Assert.False(error.Visible);
             }
@@ -81,7 +75,7 @@ namespace Obrabex.Sdx.Controls.Tests
             using (var form = new Form())
             {
                 var panel = Show(form);
-                Find<TextBox>(panel, "Username").Text = "   ";
+                Ui.Find<TextBox>(panel, "Username").Text = "   ";
                 panel.SetRandomPassword("secret");
                 Assert.False(panel.SignInButton.Enabled);
             }
@@ -99,11 +93,10 @@ namespace Obrabex.Sdx.Controls.Tests
                 panel.SetRandomPassword("secret");
                 panel.AutoSignIn = true;
                 panel.ShowForgetMeLink(true);
-                var link = Find<LinkLabel>(panel, "ForgetMeLink");
+                var link = Ui.Find<LinkLabel>(panel, "ForgetMeLink");
                 Assert.True(link.Visible);
 
-                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                Ui.Raise(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
 
                 Assert.Equal("", panel.User);
                 Assert.Equal("", panel.Password);

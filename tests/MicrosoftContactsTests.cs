@@ -132,10 +132,10 @@ mail: nonick@example.com
             ContactsSupport.Sources(Write(Outlook), Write(Ldif));
             using (var viewer = ContactsSupport.Open(null))
             {
-                var tabs = ContactsSupport.Find<TabControl>(viewer, "tabControlContacts");
+                var tabs = Ui.Find<TabControl>(viewer, "tabControlContacts");
                 Assert.Equal(3, tabs.TabPages.Count);
                 tabs.SelectedIndex = 1;
-                var outlook = ContactsSupport.Find<ListView>(viewer, "listViewOutlookContacts");
+                var outlook = Ui.Find<ListView>(viewer, "listViewOutlookContacts");
                 ContactsSupport.WaitFor(() => outlook.Items.Count == 2, 10);
                 Assert.Equal("Pat Pine", outlook.Items[1].Text);
                 outlook.Items[1].Selected = true;
@@ -143,10 +143,10 @@ mail: nonick@example.com
                 ContactsSupport.Click(viewer, "To ->");
 
                 tabs.SelectedIndex = 2;
-                ContactsSupport.Find<TextBox>(viewer, "textBoxGalSearch").Text = "adam";
+                Ui.Find<TextBox>(viewer, "textBoxGalSearch").Text = "adam";
                 ContactsSupport.Click(viewer, "Search");
-                var gal = ContactsSupport.Find<ListView>(viewer, "listViewGalContacts");
-                ContactsSupport.WaitFor(() => gal.Items.Count == 1 && !ContactsSupport.Find<PictureBox>(viewer, "pbProgressIndicator").Visible, 10);
+                var gal = Ui.Find<ListView>(viewer, "listViewGalContacts");
+                ContactsSupport.WaitFor(() => gal.Items.Count == 1 && !Ui.Find<PictureBox>(viewer, "pbProgressIndicator").Visible, 10);
                 Assert.Equal("adam@example.com", gal.Items[0].SubItems[1].Text);
                 gal.Items[0].Selected = true;
                 ContactsSupport.Click(viewer, "To ->");

@@ -17,11 +17,6 @@ namespace Obrabex.Sdx.Controls.Tests
             return bmp;
         }
 
-        private static void Raise(Control control, string method, EventArgs args)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
-        }
-
         [Fact]
         public void StyledButtonsDrawEachStateAndTheDropDownStaysHot()
         {
@@ -32,14 +27,14 @@ namespace Obrabex.Sdx.Controls.Tests
                 foreach (ObrabexButtonStyle style in Enum.GetValues(typeof(ObrabexButtonStyle)))
                     form.Controls.Add(new ObrabexButton { ButtonStyle = style, Text = style.ToString(), Enabled = false });
                 form.Show();
-                ListViewTests.Pump();
+                Ui.Pump();
                 foreach (Control c in form.Controls)
                     Render(c).Dispose();
 
                 Assert.Equal(Color.FromArgb(228, 239, 244).ToArgb(), Render(blue).GetPixel(40, 25).ToArgb());
-                Raise(blue, "OnMouseEnter", EventArgs.Empty);
+                Ui.Raise(blue, "OnMouseEnter", EventArgs.Empty);
                 Assert.Equal(Color.FromArgb(200, 219, 224).ToArgb(), Render(blue).GetPixel(40, 25).ToArgb());
-                Raise(blue, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Ui.Raise(blue, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Assert.Equal(Color.FromArgb(158, 169, 174).ToArgb(), Render(blue).GetPixel(40, 25).ToArgb());
 
                 var menu = new ContextMenuStrip();
@@ -48,12 +43,12 @@ namespace Obrabex.Sdx.Controls.Tests
                 form.Controls.Add(dropDown);
                 var plain = Render(dropDown).GetPixel(40, 25);
                 dropDown.PerformClick();
-                ListViewTests.Pump();
+                Ui.Pump();
                 Assert.True(dropDown.ShowingDropDown);
                 Assert.True(menu.Visible);
                 Assert.NotEqual(plain.ToArgb(), Render(dropDown).GetPixel(40, 25).ToArgb());
                 menu.Close();
-                ListViewTests.Pump();
+                Ui.Pump();
                 Assert.False(dropDown.ShowingDropDown);
             }
         }
