@@ -221,7 +221,7 @@ namespace Obrabex.Sdx.Controls.Tests
         {
             ContactsSupport.NewTrayFolder("me@example.com");
             TrayServiceFactory.CreateService().AddressBook.AddContact(ContactsSupport.Contact("Ann", "Ash", "ann@example.com"));
-            TrayServiceFactory.CreateService().AddressBook.AddContact(ContactsSupport.Contact("Carl", "Cole", "carl@example.com"));
+            TrayServiceFactory.CreateService().AddressBook.AddContact(ContactsSupport.Contact("Carl", "Cole", "carl@example.com", "carl@home.example.com"));
             using (var viewer = ContactsSupport.Open(null))
             {
                 var box = Ui.Find<RecipientListEntryBox>(viewer, "recipientListEntryBox");
@@ -233,12 +233,16 @@ namespace Obrabex.Sdx.Controls.Tests
                 Assert.Equal("Ann Ash <ann@example.com>", box.Text);
                 Assert.Equal("Ann Ash <ann@example.com>".Length - 2, box.SelectionLength);
 
-                box.Text = "Ann Ash <ann@example.com>; carl cole";
-                box.ResolveTimerInterval = 50;
+                // A typed address is only added to, never replaced, then resolves to its contact.
+                box.Text = "Ann Ash <ann@example.com>; ";
                 box.Select(box.TextLength, 0);
+                foreach (char c in "carl@home.example.com")
+                    box.SelectedText = c.ToString();
+                Assert.Equal("Ann Ash <ann@example.com>; carl@home.example.com", box.Text);
+                box.ResolveTimerInterval = 50;
                 box.SelectedText = " ";
-                ContactsSupport.WaitFor(() => box.Text.Contains("<carl@example.com>"), 5);
-                Assert.Equal("Ann Ash <ann@example.com>; Carl Cole <carl@example.com>", box.Text);
+                ContactsSupport.WaitFor(() => box.Text.Contains("<carl@home.example.com>"), 5);
+                Assert.Equal("Ann Ash <ann@example.com>; Carl Cole <carl@home.example.com>", box.Text);
             }
         }
 
