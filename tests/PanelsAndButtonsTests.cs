@@ -100,6 +100,18 @@ namespace Obrabex.Sdx.Controls.Tests
                 Assert.Equal("second", label.Text);
                 Assert.Equal(1.0, (double)opacity.GetValue(label));
             }
+
+            // A form that changes the text and closes at once must close, not hang.
+            var closing = new Thread(() =>
+            {
+                var quick = new Form();
+                var fading = new FadeLabel();
+                quick.Controls.Add(fading);
+                quick.Shown += (s, e) => { fading.Text = "Saved"; quick.Close(); };
+                Application.Run(quick);
+            }) { IsBackground = true };
+            closing.Start();
+            Assert.True(closing.Join(5000), "the form did not close");
         }
 
         [Fact]

@@ -45,6 +45,7 @@ namespace Obrabex.Sdx.Controls.Tests
             Assert.Equal("/a", builder.Path);
             Assert.Equal("x=1", builder.Query);
             Assert.Equal("https://host/a?x=1", builder.Uri.AbsoluteUri);
+            Assert.Equal("http://host/a%20b/c?x=1", new SdxUriBuilder(new Uri("http://host/a%20b/c?x=1")).Uri.AbsoluteUri);
         }
     }
 

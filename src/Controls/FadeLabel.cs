@@ -79,8 +79,8 @@ namespace Obrabex.Sdx.Controls
         {
             if (disposing)
             {
-                // The flag is set under the same lock that the fade thread holds while invoking,
-                // so once disposal passes this point no further Invoke calls start.
+                // The flag is set under the same lock that the fade thread holds while posting,
+                // so once disposal passes this point no further steps are posted.
                 lock (_disposeLock)
                 {
                     _disposed = true;
@@ -180,7 +180,6 @@ namespace Obrabex.Sdx.Controls
         /// <param name="p">State object. Not used</param>
         private void FadeTextThread(object p)
         {
-            MethodInvoker opacityDele = null;
             MethodInvoker textDele = null;
 
             // About eleven steps of 20 ms fade the text out, roughly 220 ms. Floating point
@@ -198,14 +197,10 @@ namespace Obrabex.Sdx.Controls
                             return;
                         }
 
-                        // The lambda captures the loop variable i, so each Invoke reads its
-                        // current value; the delegate is created only once.
-                        if (opacityDele == null)
-                            opacityDele = () => TextOpacity = i;
-
-                        // Invoke blocks until the UI thread has run the delegate, while the lock
-                        // is held so that Dispose has to wait.
-                        Invoke(opacityDele);
+                        // Each step posts its own opacity; posting, rather than waiting for the
+                        // UI thread while holding the lock, lets a Dispose on that thread go on.
+                        double opacity = i;
+                        BeginInvoke((MethodInvoker)(() => TextOpacity = opacity));
                     }
                 }
                 Thread.Sleep(20);
@@ -225,12 +220,11 @@ namespace Obrabex.Sdx.Controls
                                     base.Text = _newText;
                                 };
 
-                        Invoke(textDele);
+                        BeginInvoke(textDele);
                     }
                 }
             }
 
-            MethodInvoker opacityDele2 = null;
             // This fades back in over about 220 ms. Each step is rounded to a tenth, so the last
             // one is fully opaque.
             for (double i = 0.0; i <= 1.0; i += 0.1)
@@ -244,10 +238,8 @@ namespace Obrabex.Sdx.Controls
                             break;
                         }
 
-                        if (opacityDele2 == null)
-                            opacityDele2 = () => TextOpacity = Math.Round(i, 1);
-                                
-                        Invoke(opacityDele2);
+                        double opacity = Math.Round(i, 1);
+                        BeginInvoke((MethodInvoker)(() => TextOpacity = opacity));
                     }
                 }
 

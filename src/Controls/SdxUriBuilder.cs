@@ -234,7 +234,8 @@ namespace Obrabex.Sdx.Controls
                 // Set all the UI fields from the uri
                 this.Host       = uri.Host;
                 this.Schema     = uri.Scheme;
-                this.Path       = uri.AbsolutePath;
+                // AbsolutePath is already escaped, and the Path setter escapes what it is given.
+                this.Path       = Uri.UnescapeDataString(uri.AbsolutePath);
                 this.Port       = uri.Port;
                 // UriBuilder.Query adds its own leading '?', so it is removed here to avoid "??".
                 this.Query      = uri.Query.Replace("?", string.Empty);
