@@ -112,8 +112,18 @@ namespace Obrabex.Sdx.Controls.Tests
                 row.Cells.Add(1, combo);
                 row.Cells.Add(2, text);
                 row.Cells.Add(3, button);
+                var editRow = new Row();
+                editRow.Cells.Add(0, new EditTextCell());
+                editRow.Cells.Add(1, new CheckBoxCell());
+                var closedRow = new Row();
+                closedRow.Cells.Add(0, new EditTextCell());
+                closedRow.Cells.Add(1, new EditTextCell());
                 list.Rows.Add(new Row());
+                list.Rows.Add(editRow);
                 list.Rows.Add(row);
+                for (int i = 0; i < 20; i++)
+                    list.Rows.Add(new Row());
+                list.Rows.Add(closedRow);
                 form.Show();
                 Ui.Pump();
 
@@ -127,7 +137,15 @@ namespace Obrabex.Sdx.Controls.Tests
 
                 int before = text.Control.Top;
                 list.Rows.RemoveAt(0);
+                list.Rows.Remove(editRow);
                 Assert.True(text.Control.Top < before);
+                Assert.True(text.Bounds.Contains(text.Control.Location));
+
+                // The wheel scrolls the painted rows along with the hosted controls.
+                before = row.Bounds.Top;
+                Ui.Raise(list, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120));
+                Ui.Pump();
+                Assert.True(row.Bounds.Top < before);
                 Assert.True(text.Bounds.Contains(text.Control.Location));
             }
         }

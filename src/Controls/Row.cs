@@ -53,21 +53,29 @@ namespace Obrabex.Sdx.Controls
 		}
 
 		/// <summary>
-		/// Places the row in the given bounds and each cell in its column, left to right.
+		/// Places the row in the given bounds, widened to hold its cells, and each cell in its
+		/// column, left to right. A row whose cells now want another height lays out the list.
 		/// </summary>
 		protected internal virtual void OnPeformLayout(Rectangle bounds)
 		{
 			Bounds = bounds;
 			if (_ownerList == null)
 				return;
+			if (bounds.Height != GetPreferredHeight())
+			{
+				_ownerList.PerformLayout();
+				return;
+			}
 			foreach (int column in _cells.Columns)
 			{
 				int x = bounds.X;
 				for (int i = 0; i < column; i++)
 					x += ColumnWidth(i);
-				_cells[column].PerformLayout(new Rectangle(x, bounds.Y, ColumnWidth(column), bounds.Height));
+				var cellBounds = new Rectangle(x, bounds.Y, ColumnWidth(column), bounds.Height);
+				_cells[column].PerformLayout(cellBounds);
+				Bounds = Rectangle.Union(Bounds, cellBounds);
 			}
-			_ownerList.Invalidate(bounds);
+			_ownerList.Invalidate(Bounds);
 		}
 
 		private int ColumnWidth(int column)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
@@ -20,6 +21,7 @@ namespace Obrabex.Sdx.Controls
 
         private readonly List<BoundColumn> _columns = new List<BoundColumn>();
         private readonly RowCollection _rows;
+        private Point _laidOutScroll;
 
         public SdxListView()
         {
@@ -75,20 +77,25 @@ namespace Obrabex.Sdx.Controls
             foreach (var column in _columns)
                 width += column.Width;
 
-            int y = AutoScrollPosition.Y;
+            _laidOutScroll = AutoScrollPosition;
+            int y = AutoScrollPosition.Y, right = width;
             foreach (var row in _rows)
             {
                 int height = row.GetPreferredHeight();
                 row.OnPeformLayout(new Rectangle(AutoScrollPosition.X, y, width, height));
+                right = Math.Max(right, row.Bounds.Width);
                 y += height;
             }
-            AutoScrollMinSize = new Size(width, y - AutoScrollPosition.Y);
+            AutoScrollMinSize = new Size(right, y - AutoScrollPosition.Y);
             base.OnLayout(levent);
             Invalidate();
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            // Scrolling (wheel, bar, focus) moves the hosted controls but not the rows: lay out again.
+            if (AutoScrollPosition != _laidOutScroll)
+                PerformLayout();
             base.OnPaint(e);
             foreach (var row in _rows)
             {
@@ -149,11 +156,16 @@ namespace Obrabex.Sdx.Controls
                 _list.PerformLayout();
             }
 
-            private static void Release(Row row)
+            /// <summary>
+            /// Disposes the row's cells without laying out the list while they are half released.
+            /// </summary>
+            private void Release(Row row)
             {
+                _list.SuspendLayout();
                 foreach (BaseCell cell in row.Cells)
                     cell.Dispose();
                 row.OwnerList = null;
+                _list.ResumeLayout(false);
             }
         }
     }
