@@ -137,6 +137,19 @@ namespace Obrabex.Sdx.Controls.Tests
         }
 
         [Fact]
+        public void ClientServiceNotRunningWarnsAndDisablesSwitchTab()
+        {
+            var dir = ContactsSupport.NewTrayFolder("me@example.com");
+            File.WriteAllText(Path.Combine(dir, "stopped"), "");
+            ContactsSupport.WhenShown<Form>(box => ContactsSupport.Click(box, "OK"), "Obrabex Switch");
+            using (var viewer = ContactsSupport.Open(null))
+            {
+                Assert.Empty(Ui.Find<ListView>(viewer, "listViewObrabexContacts").Items);
+                Assert.False(Ui.Find<Button>(viewer, "buttonAdd").Enabled);
+            }
+        }
+
+        [Fact]
         public void AddEditAndDeleteKeepTheAddressBook()
         {
             ContactsSupport.NewTrayFolder("me@example.com");
@@ -183,6 +196,10 @@ namespace Obrabex.Sdx.Controls.Tests
             var book = TrayServiceFactory.CreateService().AddressBook;
             book.AddContact(ContactsSupport.Contact("Ann", "Ash", "ann@example.com"));
             book.AddContact(ContactsSupport.Contact("Bea", "Birch", "bea@work.example.com", "bea@home.example.com"));
+            book.AddContact(ContactsSupport.Contact("Cy", "Cole"));
+            var dan = new SdxContact { FirstName = "Dan" };
+            dan.AddAddress(new SdxAddressEntry { EmailAddress = "dan@example.com", Type = AddressType.Secondary });
+            book.AddContact(dan);
             using (var viewer = ContactsSupport.Open(new List<RecipientInfo> { new RecipientInfo("first@example.com", "First") }))
             {
                 Assert.False(viewer.Changed);
@@ -213,6 +230,12 @@ namespace Obrabex.Sdx.Controls.Tests
                 ContactsSupport.Click(viewer, "To ->");
                 Assert.Equal("bea@home.example.com", viewer.Recipients[2].Filter);
                 Assert.Equal("Bea 1", viewer.Recipients[2].DisplayName);
+
+                // No address adds nothing; an only address that is not the primary is used.
+                foreach (ListViewItem item in list.Items)
+                    item.Selected = item.Text == "Cy Cole" || item.Text == "Dan";
+                ContactsSupport.Click(viewer, "To ->");
+                Assert.Equal(new[] { "bea@home.example.com", "dan@example.com" }, viewer.Recipients.Skip(2).Select(r => r.Filter).ToArray());
             }
         }
 

@@ -219,7 +219,7 @@ namespace Obrabex.Sdx.Controls
 				_schema   = value.Scheme;
 				_port     = value.Port;
 				_path     = value.AbsolutePath;
-				_query    = value.Query.Replace("?", string.Empty);
+				_query    = value.Query.Length > 0 ? value.Query.Substring(1) : value.Query;
 				_hostName = value.Host;
 				_changed  = true;
 				if (this.URIChanged != null)
@@ -237,8 +237,8 @@ namespace Obrabex.Sdx.Controls
                 // AbsolutePath is already escaped, and the Path setter escapes what it is given.
                 this.Path       = Uri.UnescapeDataString(uri.AbsolutePath);
                 this.Port       = uri.Port;
-                // UriBuilder.Query adds its own leading '?', so it is removed here to avoid "??".
-                this.Query      = uri.Query.Replace("?", string.Empty);
+                // UriBuilder.Query adds its own leading '?', so the Uri's is removed here to avoid "??".
+                this.Query      = uri.Query.Length > 0 ? uri.Query.Substring(1) : uri.Query;
             }
         }
 

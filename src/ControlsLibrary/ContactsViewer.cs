@@ -112,25 +112,26 @@ namespace Obrabex.Sdx.ControlsLibrary
         /// <summary>
         /// Rebuilds the Switch list and enables its buttons only for a signed-in user. Otherwise
         /// the list is cleared and disabled, and _clientService is set to null, which
-        /// AddContactToAddressBook relies on to skip saving.
+        /// AddContactToAddressBook relies on to skip saving. It is null as well after the warning
+        /// that the client service is not running.
         /// </summary>
         public void DrawObrabexContacts()
         {
-            _clientService = TrayServiceFactory.CreateService();
-            if (!_clientService.Session.IsUserSignedIn())
-            {
-                listViewObrabexContacts.Enabled = false;
-                lblWarning.Visible = true;
-
-                listViewObrabexContacts.Items.Clear();
-                buttonAdd.Enabled = false;
-                buttonEdit.Enabled = false;
-                buttonDelete.Enabled = false;
-                _clientService = null;
-                return;
-            }
             try
             {
+                _clientService = TrayServiceFactory.CreateService();
+                if (!_clientService.Session.IsUserSignedIn())
+                {
+                    listViewObrabexContacts.Enabled = false;
+                    lblWarning.Visible = true;
+
+                    listViewObrabexContacts.Items.Clear();
+                    buttonAdd.Enabled = false;
+                    buttonEdit.Enabled = false;
+                    buttonDelete.Enabled = false;
+                    _clientService = null;
+                    return;
+                }
                 _clientService = TrayServiceFactory.CreateService();
                 lblWarning.Visible = false;            
                 listViewObrabexContacts.Enabled = true;
@@ -171,6 +172,7 @@ namespace Obrabex.Sdx.ControlsLibrary
                 buttonAdd.Enabled = false;
                 buttonEdit.Enabled = false;
                 buttonDelete.Enabled = false;
+                _clientService = null;
             }
         }
 
@@ -297,15 +299,15 @@ namespace Obrabex.Sdx.ControlsLibrary
         }
 
         /// <summary>
-        /// A contact with more than one address triggers the chooser. Otherwise PrimaryAddress is
-        /// used. The address is skipped if the recipient box already holds it, so picking the same
-        /// contact twice adds no duplicate.
+        /// A contact with more than one address triggers the chooser. Otherwise its only address is
+        /// used, and a contact without one adds nothing. The address is skipped if the recipient box
+        /// already holds it, so picking the same contact twice adds no duplicate.
         /// </summary>
         void AddContactToRecipientList(SdxContact contact)
         {
             var recipient = contact.AddressList.Count > 1 ?
                 SelectContactEmail(contact) :
-                new RecipientInfo(contact.PrimaryAddress.EmailAddress, contact.ToString());
+                contact.AddressList.Count == 1 ? new RecipientInfo(contact.AddressList[0].EmailAddress, contact.ToString()) : null;
 
             if (recipient != null && !this.recipientListEntryBox.ContainsAddress(recipient.Filter))
                 this.recipientListEntryBox.Add(recipient);
@@ -349,6 +351,7 @@ namespace Obrabex.Sdx.ControlsLibrary
 
             DrawObrabexContacts();
             addContact.Close();
+            addContact.Dispose();
         }
 
         void buttonEdit_Click(object sender, EventArgs e)
@@ -365,6 +368,7 @@ namespace Obrabex.Sdx.ControlsLibrary
                 recipientListEntryBox.LoadAddressbook(true);
             }
             addContact.Close();
+            addContact.Dispose();
             DrawObrabexContacts();
         }
 
@@ -429,12 +433,11 @@ namespace Obrabex.Sdx.ControlsLibrary
             // The GAL search runs on a pool thread, and each row is added through
             // FormsHelper.Invoke because the list view may only be touched on the UI thread. The
             // indicator is hidden only after the last row is added.
+            // The search text is read here on the UI thread, as it was checked above.
+            var search = textBoxGalSearch.Text;
             ThreadPool.QueueUserWorkItem((state) =>
                 {
-                    // textBoxGalSearch.Text is read here on the worker thread, so the query is
-                    // whatever the box holds when the work item starts, not necessarily what was
-                    // trimmed and checked above.
-                    foreach (var contact in MicrosoftContacts.SearchGALContacts(textBoxGalSearch.Text))
+                    foreach (var contact in MicrosoftContacts.SearchGALContacts(search))
                     {
                         var lvi = new ListViewItem(contact.ToString()) { Tag = contact };
                         lvi.SubItems.Add(contact.Email);

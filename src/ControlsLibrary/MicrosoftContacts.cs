@@ -148,42 +148,44 @@ namespace Obrabex.Sdx.ControlsLibrary
                     // searched.
                     try
                     {
-                        System.DirectoryServices.DirectorySearcher deSearch = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + domain.Name));//get the Root
-
-                        // search the user by display name with email address
-                        string displayName = String.Format("(&(objectCategory=person)(mailNickName=*)(|(givenname=*{0}*)(cn=*{0}*)(sn=*{0}*)(mailNickName=*{0}*)))", EscapeLdapFilterValue(search));
-                        // Matches people with a mail nickname whose given name, cn, surname or
-                        // nickname contains the search text.
-                        deSearch.Filter = displayName;
-
-                        deSearch.SearchScope = System.DirectoryServices.SearchScope.Subtree;
-                        deSearch.PropertiesToLoad.Add("cn");
-                        deSearch.PropertiesToLoad.Add("givenName");
-                        deSearch.PropertiesToLoad.Add("sn");
-                        deSearch.PropertiesToLoad.Add("mail");
-                        deSearch.PropertiesToLoad.Add("company");
-                        // Results carry property names only, which is why each value is read
-                        // through GetDirectoryEntry below.
-                        deSearch.PropertyNamesOnly = true;
-                        // Sorted by cn within each domain only; the merged list keeps domain
-                        // order.
-                        deSearch.Sort.Direction = System.DirectoryServices.SortDirection.Ascending;
-                        deSearch.Sort.PropertyName = "cn";
-
-                        System.DirectoryServices.SearchResultCollection results = deSearch.FindAll();
-                        foreach (System.DirectoryServices.SearchResult user in results)
+                        using (var root = new System.DirectoryServices.DirectoryEntry("LDAP://" + domain.Name))//get the Root
+                        using (System.DirectoryServices.DirectorySearcher deSearch = new System.DirectoryServices.DirectorySearcher(root))
                         {
-                            // A missing attribute has a null Value and becomes an empty string.
-                            contactList.Add(new Obrabex.Sdx.Common.SdxContact()
+                            // search the user by display name with email address
+                            string displayName = String.Format("(&(objectCategory=person)(mailNickName=*)(|(givenname=*{0}*)(cn=*{0}*)(sn=*{0}*)(mailNickName=*{0}*)))", EscapeLdapFilterValue(search));
+                            // Matches people with a mail nickname whose given name, cn, surname or
+                            // nickname contains the search text.
+                            deSearch.Filter = displayName;
+
+                            deSearch.SearchScope = System.DirectoryServices.SearchScope.Subtree;
+                            deSearch.PropertiesToLoad.Add("cn");
+                            deSearch.PropertiesToLoad.Add("givenName");
+                            deSearch.PropertiesToLoad.Add("sn");
+                            deSearch.PropertiesToLoad.Add("mail");
+                            deSearch.PropertiesToLoad.Add("company");
+                            // Results carry property names only, which is why each value is read
+                            // through GetDirectoryEntry below.
+                            deSearch.PropertyNamesOnly = true;
+                            // Sorted by cn within each domain only; the merged list keeps domain
+                            // order.
+                            deSearch.Sort.Direction = System.DirectoryServices.SortDirection.Ascending;
+                            deSearch.Sort.PropertyName = "cn";
+
+                            using (System.DirectoryServices.SearchResultCollection results = deSearch.FindAll())
+                            foreach (System.DirectoryServices.SearchResult user in results)
                             {
-                                FirstName = (string)user.GetDirectoryEntry().Properties["givenName"].Value ?? string.Empty,
-                                LastName = (string)user.GetDirectoryEntry().Properties["sn"].Value ?? string.Empty,
-                                DisplayAs = (string)user.GetDirectoryEntry().Properties["cn"].Value ?? string.Empty,
-                                Company = (string)user.GetDirectoryEntry().Properties["company"].Value ?? string.Empty,
-                                Email = (string)user.GetDirectoryEntry().Properties["mail"].Value ?? string.Empty
-                            });
+                                // A missing attribute has a null Value and becomes an empty string.
+                                contactList.Add(new Obrabex.Sdx.Common.SdxContact()
+                                {
+                                    FirstName = (string)user.GetDirectoryEntry().Properties["givenName"].Value ?? string.Empty,
+                                    LastName = (string)user.GetDirectoryEntry().Properties["sn"].Value ?? string.Empty,
+                                    DisplayAs = (string)user.GetDirectoryEntry().Properties["cn"].Value ?? string.Empty,
+                                    Company = (string)user.GetDirectoryEntry().Properties["company"].Value ?? string.Empty,
+                                    Email = (string)user.GetDirectoryEntry().Properties["mail"].Value ?? string.Empty
+                                });
+                            }
+                            deSearch.Dispose();
                         }
-                        deSearch.Dispose();
                     }
                     catch (Exception queryEx)
                     {
@@ -406,10 +408,11 @@ namespace Obrabex.Sdx.ControlsLibrary
                 var directoryEntry = user.GetDirectoryEntry();
                 Obrabex.Sdx.Common.SdxAddressEntry contactDetails = new Obrabex.Sdx.Common.SdxAddressEntry()
                 {
-                    EmailAddress = directoryEntry.Properties["mail"].Value.ToString(),
-                    DisplayAs = directoryEntry.Properties["name"].Value.ToString()
+                    EmailAddress = Convert.ToString(directoryEntry.Properties["mail"].Value),
+                    DisplayAs = Convert.ToString(directoryEntry.Properties["name"].Value)
                 };
-                return contactDetails;
+                // A user without mail has no SMTP address, so it counts as not found.
+                return contactDetails.EmailAddress.Length > 0 ? contactDetails : null;
             }
             return null;
         }

@@ -74,7 +74,7 @@ namespace System.DirectoryServices
         }
     }
 
-    public class DirectoryEntry
+    public class DirectoryEntry : IDisposable
     {
         public DirectoryEntry(string path)
         {
@@ -85,6 +85,10 @@ namespace System.DirectoryServices
         public string Path { get; private set; }
 
         public PropertyCollection Properties { get; private set; }
+
+        public void Dispose()
+        {
+        }
 
         /// <summary>
         /// The distinguished name, from "LDAP://dn" or a domain's "LDAP://example.com".

@@ -5,6 +5,8 @@
 //   session.txt            the signed-in user's Switch ID on its first line; no file or an
 //                          empty one means nobody is signed in
 //   <user>.contacts.xml    that user's address book, a list of SdxContact in XML
+//   stopped                while it exists the service is not running, and its calls throw
+//                          RemotingException as the real service's proxy does
 // SystemTrayMonitor.Login is raised when session.txt changes.
 using System;
 using System.Collections.Generic;
@@ -91,7 +93,7 @@ namespace Obrabex.Sdx.Client.Tray
         }
 
         /// <summary>
-        /// Raised when the tray service starts or stops; this stand-in is always running.
+        /// Raised when the tray service starts or stops; this stand-in does not raise it.
         /// </summary>
 #pragma warning disable 67
         public static event EventHandler ProcessStateChanged;
@@ -119,6 +121,7 @@ namespace Obrabex.Sdx.Client.Tray
     internal class FileTrayServices : ITrayServices, ITraySession, IAddressBook
     {
         internal const string SessionFileName = "session.txt";
+        internal const string StoppedFileName = "stopped";
         private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(List<SdxContact>));
 
         internal static string Folder
@@ -159,11 +162,19 @@ namespace Obrabex.Sdx.Client.Tray
 
         public bool IsUserSignedIn()
         {
+            CheckRunning();
             return SignedInUser() != null;
+        }
+
+        private static void CheckRunning()
+        {
+            if (File.Exists(Path.Combine(Folder, StoppedFileName)))
+                throw new System.Runtime.Remoting.RemotingException("The Obrabex client service is not running");
         }
 
         private static string BookFile()
         {
+            CheckRunning();
             var user = SignedInUser();
             if (user == null)
                 throw new InvalidOperationException("Nobody is signed in to the tray service");

@@ -14,17 +14,24 @@ namespace Obrabex.Sdx.ControlsLibrary.RichEdit
         private List<SdxContact> _contacts;
 
         /// <summary>
-        /// Loads the address book, or keeps the one loaded unless reload is set. Nobody signed in
-        /// gives an empty book.
+        /// Loads the address book, or keeps the one loaded unless reload is set. Nobody signed in,
+        /// or the client service not running, gives an empty book.
         /// </summary>
         public void Load(bool reload)
         {
             if (_contacts != null && !reload)
                 return;
             var service = TrayServiceFactory.CreateService();
-            _contacts = service.Session.IsUserSignedIn()
-                ? new List<SdxContact>(service.AddressBook.GetContacts())
-                : new List<SdxContact>();
+            try
+            {
+                _contacts = service.Session.IsUserSignedIn()
+                    ? new List<SdxContact>(service.AddressBook.GetContacts())
+                    : new List<SdxContact>();
+            }
+            catch (System.Runtime.Remoting.RemotingException)
+            {
+                _contacts = new List<SdxContact>();
+            }
         }
 
         private List<SdxContact> Contacts
