@@ -9,7 +9,9 @@ for p in stubs/Obrabex.Sdx.Stubs.csproj stubs/Service/PingService.csproj src/Obr
 done
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/Obrabex.Sdx.Controls.Tests.dll -noshadow -parallel none 2>&1 | tee "$log"
+# In the runner's own app domain: unloading a test domain under Mono now and then aborts its
+# timer thread and never returns.
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/Obrabex.Sdx.Controls.Tests.dll -noshadow -parallel none -appdomains denied 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 summary=$(grep -E 'Total: [0-9]+' "$log" | tail -n 1)
 rm -f "$log"
