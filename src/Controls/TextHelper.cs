@@ -72,10 +72,10 @@ namespace Obrabex.Sdx.Controls
 
         private static StringFormat StringFormatForAlignment(ContentAlignment align)
         {
-            StringFormat format1 = new StringFormat();
-            format1.Alignment = TranslateAlignment(align);
-            format1.LineAlignment = TranslateLineAlignment(align);
-            return format1;
+            StringFormat format = new StringFormat();
+            format.Alignment = TranslateAlignment(align);
+            format.LineAlignment = TranslateLineAlignment(align);
+            return format;
         }
 
         private static StringAlignment TranslateLineAlignment(ContentAlignment align)

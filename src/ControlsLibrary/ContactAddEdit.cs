@@ -207,7 +207,7 @@ namespace Obrabex.Sdx.ControlsLibrary
             _internalProcessing = false;
         }
 
-        private void textBoxEmail_TextChanged(object _, EventArgs e)
+        private void textBoxEmail_TextChanged(object sender, EventArgs e)
         {
             if (_internalProcessing)
             {
@@ -238,7 +238,7 @@ namespace Obrabex.Sdx.ControlsLibrary
             }
         }
 
-        private void textBoxDisplayAs_TextChanged(object _, EventArgs e)
+        private void textBoxDisplayAs_TextChanged(object sender, EventArgs e)
         {
             if (_internalProcessing)
             {

@@ -222,7 +222,7 @@ namespace Obrabex.Sdx.ControlsLibrary
         
             var message = string.Format("\"{0}\" has multiple email addresses please select which one you want to use", contact);
 
-            var explainableDialog = new TaskDialog.TaskDialog
+            var taskDialog = new TaskDialog.TaskDialog
             {
                 MainIcon = TaskDialogIcon.Information,
                 RadioButtons = buttons.ToArray(),
@@ -235,7 +235,7 @@ namespace Obrabex.Sdx.ControlsLibrary
                 DefaultButton = 1,
             };
 
-            var dialog = new EmulateTaskDialog(explainableDialog);
+            var dialog = new EmulateTaskDialog(taskDialog);
             dialog.ShowDialog(this);
 
             // A result of 1 is taken as OK. Radio button ids start at 100, so subtracting 100

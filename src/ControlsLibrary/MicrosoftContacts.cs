@@ -152,10 +152,10 @@ namespace Obrabex.Sdx.ControlsLibrary
                         using (System.DirectoryServices.DirectorySearcher deSearch = new System.DirectoryServices.DirectorySearcher(root))
                         {
                             // search the user by display name with email address
-                            string displayName = String.Format("(&(objectCategory=person)(mailNickName=*)(|(givenname=*{0}*)(cn=*{0}*)(sn=*{0}*)(mailNickName=*{0}*)))", EscapeLdapFilterValue(search));
+                            string filter = String.Format("(&(objectCategory=person)(mailNickName=*)(|(givenname=*{0}*)(cn=*{0}*)(sn=*{0}*)(mailNickName=*{0}*)))", EscapeLdapFilterValue(search));
                             // Matches people with a mail nickname whose given name, cn, surname or
                             // nickname contains the search text.
-                            deSearch.Filter = displayName;
+                            deSearch.Filter = filter;
 
                             deSearch.SearchScope = System.DirectoryServices.SearchScope.Subtree;
                             deSearch.PropertiesToLoad.Add("cn");
