@@ -115,7 +115,7 @@ namespace Obrabex.Sdx.Controls
 				_editCancelled = true;
 				CancelEdit();
 			}
-			else if ( e.KeyCode == SWF.Keys.Return || e.KeyCode == SWF.Keys.Return)
+			else if ( e.KeyCode == SWF.Keys.Return)
 			{
 				CancelEdit();
 			}

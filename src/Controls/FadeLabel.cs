@@ -180,8 +180,6 @@ namespace Obrabex.Sdx.Controls
         /// <param name="p">State object. Not used</param>
         private void FadeTextThread(object p)
         {
-            MethodInvoker textDele = null;
-
             // About eleven steps of 20 ms fade the text out, roughly 220 ms. Floating point
             // rounding can stop the loop before the value reaches exactly 0.
             for (double i = 1.0; i >= 0; i -= 0.1)
@@ -212,15 +210,12 @@ namespace Obrabex.Sdx.Controls
                 {
                     if (!_disposed)
                     {
-                        if (textDele == null)
-                            textDele = () => 
-                                {
-                                    // The text is swapped at zero opacity, between the fade out
-                                    // and the fade in.
-                                    base.Text = _newText;
-                                };
-
-                        BeginInvoke(textDele);
+                        BeginInvoke((MethodInvoker)(() =>
+                            {
+                                // The text is swapped at zero opacity, between the fade out
+                                // and the fade in.
+                                base.Text = _newText;
+                            }));
                     }
                 }
             }

@@ -442,11 +442,7 @@ namespace Obrabex.Sdx.ControlsLibrary
                         var lvi = new ListViewItem(contact.ToString()) { Tag = contact };
                         lvi.SubItems.Add(contact.Email);
                         lvi.SubItems.Add(contact.Company);
-                        var i = FormsHelper.Invoke<ListViewItem>(this, () =>
-                        {
-                            var itemAdded = listViewGalContacts.Items.Add(lvi);
-                            return itemAdded;
-                        });
+                        FormsHelper.Invoke<ListViewItem>(this, () => listViewGalContacts.Items.Add(lvi));
                     }
 
                     FormsHelper.Invoke(this, () =>

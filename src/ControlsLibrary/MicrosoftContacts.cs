@@ -184,7 +184,6 @@ namespace Obrabex.Sdx.ControlsLibrary
                                     Email = (string)user.GetDirectoryEntry().Properties["mail"].Value ?? string.Empty
                                 });
                             }
-                            deSearch.Dispose();
                         }
                     }
                     catch (Exception queryEx)

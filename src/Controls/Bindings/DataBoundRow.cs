@@ -24,10 +24,9 @@ namespace Obrabex.Sdx.Controls.Bindings
         {
             Cells.Clear();
             int idx = 0;
-            BaseCell bc;
             foreach (var col in columns)
             {
-                bc = col.Binding.Bind(Item);
+                var bc = col.Binding.Bind(Item);
                 // Padding is only overridden when the column gives one; alignment is always
                 // copied.
                 if (col.CellPadding != null)

@@ -30,11 +30,10 @@ namespace Obrabex.Sdx.Controls.Bindings
                 throw new BindingException(string.Format("Unable to convert property (Type={0}, Path={1}) to {2}",
                     source.GetType(), Binding.Value, typeof(Image)));
 
-            var ic = new ImageCell()
+            return new ImageCell()
             {
                 Image = img
             };
-            return ic;
         }
 
         /// <summary>
